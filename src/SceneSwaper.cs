@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class SceneSwaper : MonoBehaviour {
+
+	int curScene;
+
+
+	void Awake () {
+		curScene = SceneManager.GetActiveScene ().buildIndex;
+
+		}
+
+	public void NextScene () {
+		// After the last scene in build settings, loading wraps back to scene 0.
+		if (curScene + 1 <= SceneManager.sceneCountInBuildSettings - 1) {
+				SceneManager.LoadScene (curScene + 1);
+		} else {
+			SceneManager.LoadScene (0);
+		}
+		}
+}
