@@ -191,7 +191,7 @@ public class MoveRocket : MonoBehaviour
         }
     }
 
-    void OnTriggerExin2D(Collider2D col)
+    void OnTriggerExit2D(Collider2D col)
     {
         curPos = null;
         posOn = false;

@@ -23,14 +23,16 @@ public class TestAds : MonoBehaviour
 
     void OnEnable()
     {
-        // The panel is shown while waiting. OnDisable removes the listener added here.
+        // The panel is shown while waiting. OnDisable removes the listeners added here.
         loadingPanel.SetActive(true);
         GBNHZinit.AddOnLoadListener(OnAdsLoad);
+        LANRIDORCloud.AddOnLoadListener(OnLoad);
     }
 
     void OnDisable()
     {
         GBNHZinit.RemoveOnLoadListener(OnAdsLoad);
+        LANRIDORCloud.RemoveOnLoadListener(OnLoad);
     }
 
     void OnAdsLoad(bool ok)
