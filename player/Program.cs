@@ -39,14 +39,15 @@ public static class Program {
 		case "drag":
 			var rocket = Find (w [1]);
 			Engine.Send (rocket, "OnTriggerEnter2D", Find (w [2]).GetComponent<Collider2D> ());
-			rocket.GetComponent<MoveRocket> ().EndMove ();
+			// EndMove needs a pad found by the trigger.
+			if (rocket.GetComponent<MoveRocket> ().posOn) rocket.GetComponent<MoveRocket> ().EndMove (); else Console.WriteLine ("no free pad there");
 			Engine.Frame ();
 			return;
 		}
 		var at = w [0].Contains ('.') ? null : Find (w [0]);
 		var call = w [at == null ? 0 : 1].Split ('.');
 		string arg = w.Length > (at == null ? 1 : 2) ? w [w.Length - 1] : null;
-		var type = new [] { typeof (Shop).Assembly, typeof (GameObject).Assembly }.SelectMany (a => a.GetTypes ()).First (t => t.Name == call [0]);
+		var type = new [] { typeof (Shop).Assembly, typeof (GameObject).Assembly }.SelectMany (a => a.GetTypes ()).FirstOrDefault (t => t.Name == call [0]) ?? throw new Exception ("no type " + call [0]);
 		object target = type == typeof (GameObject) ? at : at?.GetComponent (type);
 		target ??= Engine.All ().Select (g => type == typeof (GameObject) ? (object)g : g.GetComponent (type)).FirstOrDefault (c => c != null);
 		if (target == null) throw new Exception ("no live " + call [0]);
@@ -54,7 +55,7 @@ public static class Program {
 		var method = type.GetMethod (call [1], any);
 		if (method == null) {
 			// A field: its value is printed.
-			var v = type.GetField (call [1], any).GetValue (target);
+			var v = (type.GetField (call [1], any) ?? throw new Exception ("no method or field " + call [1])).GetValue (target);
 			Console.WriteLine (v is System.Collections.IEnumerable e && !(v is string) ? string.Join (" ", e.Cast<object> ()) : v);
 			return;
 		}

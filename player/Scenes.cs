@@ -59,7 +59,7 @@ public static class Scenes {
 		audio.source = new [] { audio.gameObject.AddComponent<AudioSource> (), audio.gameObject.AddComponent<AudioSource> (), audio.gameObject.AddComponent<AudioSource> () };
 		audio.source [2].clip = Clip ("click");
 		audio.soundClip = new [] { Clip ("buy"), Clip ("combo") };
-		audio.loseWin = new [] { Clip ("win"), Clip ("lose") };
+		audio.loseWin = new [] { Clip ("lose"), Clip ("win") };
 
 		var gMenu = Add<GMenu> ("GMenu");
 		var result = Obj ("Result", gMenu.gameObject);

@@ -37,7 +37,7 @@ public class GameControll : MonoBehaviour {
 			obj.GetComponent<MoveRocket> ().Fly ();
 			} else if (fire) {
 			fire = false;
-			AudioControll.Instance.LoseWin (0);
+			AudioControll.Instance.LoseWin (1);
 			GMenu.Instance.panel [0].SetActive (true);
 			money.text = levelMoney.ToString ();
 			}

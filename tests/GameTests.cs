@@ -134,7 +134,7 @@ public class GameTests : Play {
 	public void SoundsPlayTheirClipsAndMuteLeavesTheClick () {
 		Load (1);
 		var source = AudioControll.Instance.source;
-		Run ("AudioControll.Sound 1", "AudioControll.LoseWin 1", "AudioControll.BClick");
+		Run ("AudioControll.Sound 1", "AudioControll.LoseWin 0", "AudioControll.BClick");
 		Assert.Equal ("combo lose", source [0].clip.name + " " + source [1].clip.name);
 		Assert.True (source [2].isPlaying);
 		Run ("AudioControll.SoundPlay");

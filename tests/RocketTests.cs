@@ -36,7 +36,7 @@ public class RocketTests : Play {
 	public void NoPartIsPutInWithNoneOwnedOrNoFreeSlotAndAnEmptySlotGivesNothingBack () {
 		PlayerPrefs.SetInt ("body0", 5);
 		Load (1);
-		Run ("Inventory.AddElementUp UI/Bag/Parts/Heads/0", "Inventory.DropElement 0");
+		Run ("Inventory.DropElement 0", "Inventory.AddElementUp UI/Bag/Parts/Heads/0");
 		for (int i = 0; i < 5; i++) Run ("Inventory.AddElementBody UI/Bag/Parts/Bodies/0");
 		Assert.Equal (new [] { -1, 0, 0, 0, 0 }, Slots);
 		Assert.Equal ((0, 1), (Inventory.Instance.upElement [0], Inventory.Instance.bodyElement [0]));
@@ -46,9 +46,9 @@ public class RocketTests : Play {
 	public void ARocketIsRemovedByItsIdAndTheRestKeepTheirParts () {
 		Saved (new [] { 0, 1, -1 }, new [] { 4, 5, 6, -1 });
 		Load (1);
-		Run ("UI/Bag/Rockets/#0 ReadyRocket.RemoveRocket", "GMenu.Replay", "wait 0.05");
+		Run ("UI/Bag/Rockets/#1 ReadyRocket.RemoveRocket", "GMenu.Replay", "wait 0.05");
 		Assert.Equal (1, PlayerPrefs.GetInt ("rockets"));
-		Assert.Equal ("up4", Assert.Single (Inventory.Instance.rockets).GetComponent<ReadyRocket> ().skinImage [0].sprite.name);
+		Assert.Equal ("up0", Assert.Single (Inventory.Instance.rockets).GetComponent<ReadyRocket> ().skinImage [0].sprite.name);
 	}
 
 	[Fact]
@@ -83,8 +83,11 @@ public class RocketTests : Play {
 		Saved (new [] { 0, 1, -1 }, new [] { 4, 5, -1 });
 		Load (1);
 		Park (2);
-		Run ("UI/Bag/Rockets/#0 ReadyRocket.GetMoveRocket", "GMenu.GoToMenu");
+		Run ("GMenu.GoToMenu");
 		Assert.Equal (0, SceneManager.GetActiveScene ().buildIndex);
+		Assert.Equal (2, PlayerPrefs.GetInt ("rockets"));
+		Load (1);
+		Run ("UI/Bag/Rockets/#0 ReadyRocket.GetMoveRocket", "GMenu.GoToMenu");
 		Assert.Equal (2, PlayerPrefs.GetInt ("rockets"));
 	}
 
