@@ -43,7 +43,7 @@ public static class Scenes {
 		Add<MP> ("MP").pref = new [] { Asset (music) };
 		var menu = Add<Menu> ("Menu");
 		menu.buttonClick = menu.gameObject.AddComponent<AudioSource> ();
-		menu.click = Clip ("click");
+		menu.click = menu.buttonClick.clip = Clip ("click");
 		menu.panels = new [] { Obj ("Main", menu.gameObject), Obj ("License", menu.gameObject, false), Obj ("Loading", menu.gameObject, false), Obj ("Title", menu.gameObject), Obj ("Level", menu.gameObject, false) };
 		var settings = Obj ("Settings", menu.gameObject);
 		settings.AddComponent<Animator> ();
@@ -186,7 +186,7 @@ public static class Scenes {
 		tutorial.tutorialObj = Enumerable.Range (0, 8).Select (i => Obj ("Step" + i, tutorial.gameObject, i == 0)).ToArray ();
 
 		// Effects: a glow, a swing, a pulse and a pointing arrow.
-		var effects = Obj ("Effects", hub);
+		var effects = Obj ("Effects");
 		var glow = Add<SpriteRenderer> ("Glow", effects);
 		glow.sprite = Spr ("glow");
 		var pulseAlpha = glow.gameObject.AddComponent<ColorA> ();

@@ -20,6 +20,7 @@ namespace UnityEngine {
 		}
 		public static bool operator != (Object a, Object b) => !(a == b);
 		public static implicit operator bool (Object o) => o != null;
+		public override string ToString () => name;
 
 		public static Object Instantiate (Object original) => Engine.Copy ((GameObject)original, ((GameObject)original).transform.position, ((GameObject)original).transform.rotation);
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) => Engine.Copy ((GameObject)original, position, rotation);

@@ -147,13 +147,13 @@ public class GameTests : Play {
 	public void EffectsPulseSwingAndPoint () {
 		Load (1);
 		Run ("wait 0.5");
-		var glow = Get<SpriteRenderer> ("UI/Hub/Effects/Glow");
+		var glow = Get<SpriteRenderer> ("Effects/Glow");
 		Assert.InRange (glow.color.a, 0.3f, 0.9f);
-		Assert.InRange (Get<Transform> ("UI/Hub/Effects/Sun").rotation.eulerAngles.z, 10, 20);
-		Assert.Equal (0.9f, Get<Transform> ("UI/Hub/Effects/Pulse").localScale.x, 1);
-		Assert.Equal (20, Get<Transform> ("UI/Hub/Effects/Arrow").localPosition.y, 0);
-		Run ("UI/Hub/Effects/Glow ColorA.Drop");
+		Assert.InRange (Get<Transform> ("Effects/Sun").rotation.eulerAngles.z, 10, 20);
+		Assert.Equal (0.9f, Get<Transform> ("Effects/Pulse").localScale.x, 1);
+		Assert.Equal (20, Get<Transform> ("Effects/Arrow").localPosition.y, 0);
+		Run ("Effects/Glow ColorA.Drop");
 		Assert.Equal (1, glow.color.a);
-		Assert.False (Get<ColorA> ("UI/Hub/Effects/Glow").enabled);
+		Assert.False (Get<ColorA> ("Effects/Glow").enabled);
 	}
 }
