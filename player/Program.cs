@@ -48,9 +48,9 @@ public static class Program {
 		var call = w [at == null ? 0 : 1].Split ('.');
 		string arg = w.Length > (at == null ? 1 : 2) ? w [w.Length - 1] : null;
 		var type = new [] { typeof (Shop).Assembly, typeof (GameObject).Assembly }.SelectMany (a => a.GetTypes ()).FirstOrDefault (t => t.Name == call [0]) ?? throw new Exception ("no type " + call [0]);
-		object target = type == typeof (GameObject) ? at : at?.GetComponent (type);
-		target ??= Engine.All ().Select (g => type == typeof (GameObject) ? (object)g : g.GetComponent (type)).FirstOrDefault (c => c != null);
-		if (target == null) throw new Exception ("no live " + call [0]);
+		var objects = at == null ? Engine.All () : new System.Collections.Generic.List<GameObject> { at };
+		object target = objects.Select (g => type == typeof (GameObject) ? (object)g : g.GetComponent (type)).FirstOrDefault (c => c != null);
+		if (target == null) throw new Exception ("no live " + call [0] + (at == null ? "" : " at " + w [0]));
 		const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 		var method = type.GetMethod (call [1], any);
 		if (method == null) {
