@@ -15,6 +15,7 @@ public class Scale : MonoBehaviour {
 	void OnEnable () {
 
 		stScale = new Vector3 (1, 1, 1);
+		this.transform.localScale = stScale;
 
 		// up chooses whether the cycle begins by growing or by shrinking.
 		if (!up) {
