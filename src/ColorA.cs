@@ -49,9 +49,9 @@ public class ColorA : MonoBehaviour {
 			// Each frame adds or subtracts speed/255 of alpha. For example, speed 5 moves about
 			// 0.02 per frame.
 			if (col) {
-				obj.gameObject.GetComponent<Text> ().color += new Color32 (0, 0, 0, (byte)speed);
+				obj.gameObject.GetComponent<Text> ().color += new Color32 (0, 0, 0, speed);
 					} else {
-				obj.gameObject.GetComponent<Text> ().color -= new Color32 (0, 0, 0, (byte)speed);
+				obj.gameObject.GetComponent<Text> ().color -= new Color32 (0, 0, 0, speed);
 					}
 
 			// Text swings between roughly 0.1 and 0.6 alpha. The check uses the alpha read before
@@ -67,9 +67,9 @@ public class ColorA : MonoBehaviour {
 		if (!UI && !Text) {
 						alfa = obj.gameObject.GetComponent<SpriteRenderer> ().color.a;
 						if (col) {
-								obj.gameObject.GetComponent<SpriteRenderer> ().color += new Color32 (0, 0, 0, (byte)speed);
+								obj.gameObject.GetComponent<SpriteRenderer> ().color += new Color32 (0, 0, 0, speed);
 								} else {
-								obj.gameObject.GetComponent<SpriteRenderer> ().color -= new Color32 (0, 0, 0, (byte)speed);
+								obj.gameObject.GetComponent<SpriteRenderer> ().color -= new Color32 (0, 0, 0, speed);
 						}
 
 						// Sprites and Images swing between 0.4 and 1 alpha.
@@ -83,9 +83,9 @@ public class ColorA : MonoBehaviour {
 				if (!Text) {
 							alfa = obj.gameObject.GetComponent<Image> ().color.a;
 							if (col) {
-									obj.gameObject.GetComponent<Image> ().color += new Color32 (0, 0, 0, (byte)speed);
+									obj.gameObject.GetComponent<Image> ().color += new Color32 (0, 0, 0, speed);
 									} else {
-									obj.gameObject.GetComponent<Image> ().color -= new Color32 (0, 0, 0, (byte)speed);
+									obj.gameObject.GetComponent<Image> ().color -= new Color32 (0, 0, 0, speed);
 									}
 
 							if (alfa <= 0.4f) {
