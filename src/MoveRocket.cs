@@ -78,7 +78,7 @@ public class MoveRocket : MonoBehaviour
                 {
                     GameControll.Instance.Fon();
 
-                    GameObject returnObj = (GameObject)Instantiate(fierworkCentr[i], new Vector3(transform.position.x, transform.position.y, -50), transform.transform.rotation);
+                    GameObject returnObj = (GameObject)Instantiate(fierworkCentr[i], new Vector3(transform.position.x, transform.position.y, -50), transform.rotation);
                     returnObj.GetComponent<FireColor>().ColorOn(craftList[positionCount]);
                     Destroy(returnObj, 3);
 
@@ -101,7 +101,7 @@ public class MoveRocket : MonoBehaviour
                 {
                     GameControll.Instance.Fon();
 
-                    GameObject returnObj = (GameObject)Instantiate(fierworkUp[i], new Vector3(transform.position.x, transform.position.y, -50), transform.transform.rotation);
+                    GameObject returnObj = (GameObject)Instantiate(fierworkUp[i], new Vector3(transform.position.x, transform.position.y, -50), transform.rotation);
                     returnObj.GetComponent<FireColor>().ColorOn(craftList[positionCount]);
                     Destroy(returnObj, 3);
 
@@ -131,10 +131,10 @@ public class MoveRocket : MonoBehaviour
 
             countCombo++;
 
-            GameObject go = (GameObject)Instantiate(textCombo, new Vector3(transform.position.x - 25, transform.position.y, transform.position.z), transform.transform.rotation);
+            GameObject go = (GameObject)Instantiate(textCombo, new Vector3(transform.position.x - 25, transform.position.y, transform.position.z), transform.rotation);
             // The popup is moved under the rocket's parent, so it stays when the rocket is
             // destroyed.
-            go.transform.parent = this.gameObject.transform.parent.transform;
+            go.transform.parent = this.gameObject.transform.parent;
             go.GetComponent<texUP>().TextPlus(countCombo);
             go.transform.localScale = new Vector3(1, 1, 1);
             oldCount = i;
