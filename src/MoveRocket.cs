@@ -20,7 +20,7 @@ public class MoveRocket : MonoBehaviour
     /// Each burst fires once the rocket's local y passes the next multiple of 300, so the first is
     /// at y &gt; 300, the next at y &gt; 600.
     /// </summary>
-    int yy = 1;
+    int nextBurst = 1;
 
     public GameObject[] fierworkUp;
     public GameObject[] fierworkCentr;
@@ -53,11 +53,11 @@ public class MoveRocket : MonoBehaviour
         {
             transform.Translate(Vector2.up * speed * Time.deltaTime);
 
-            // yy is raised after each burst, so one threshold never fires twice.
-            if (transform.localPosition.y > 300 * yy)
+            // nextBurst is raised after each burst, so one threshold never fires twice.
+            if (transform.localPosition.y > 300 * nextBurst)
             {
                 Boom();
-                yy++;
+                nextBurst++;
             }
         }
 
