@@ -21,7 +21,7 @@ public class Inventory : MonoBehaviour {
 	public List<GameObject> rockets;
 	public List<GameObject> fieldRockets;
 	GameObject moveRocket;
-	int count;
+	int elementId;
 
 	void Awake () {
 		Instance = this;
@@ -69,22 +69,22 @@ public class Inventory : MonoBehaviour {
 
 	// Part element buttons pass the element, whose name is the part id, as the shop's do.
 	public void AddElementUp (GameObject obj) {
-		int.TryParse (obj.name, out count);
-		if (upElement [count] > 0 && Rocket.Instance.intPosition [0] == -1) {
-			ChangeCount (upElement, upObj, "up", count, -1);
+		int.TryParse (obj.name, out elementId);
+		if (upElement [elementId] > 0 && Rocket.Instance.intPosition [0] == -1) {
+			ChangeCount (upElement, upObj, "up", elementId, -1);
 			ToSlot (obj, 0);
-			Rocket.Instance.AddElementUp (count);
+			Rocket.Instance.AddElementUp (elementId);
 			}
 		}
 
 	public void AddElementBody (GameObject obj) {
-		int.TryParse (obj.name, out count);
+		int.TryParse (obj.name, out elementId);
 		// The first empty body slot.
 		int pos = System.Array.IndexOf (Rocket.Instance.intPosition, -1, 1);
-		if (bodyElement [count] > 0 && pos > 0) {
-			ChangeCount (bodyElement, bodyObj, "body", count, -1);
+		if (bodyElement [elementId] > 0 && pos > 0) {
+			ChangeCount (bodyElement, bodyObj, "body", elementId, -1);
 			ToSlot (obj, pos);
-			Rocket.Instance.AddElementBody (pos, count);
+			Rocket.Instance.AddElementBody (pos, elementId);
 			}
 		}
 

@@ -32,7 +32,7 @@ public class Shop : MonoBehaviour {
 
 
 	[Header("ShopElement")]
-	int count;
+	int elementId;
 
 	void Awake () {
 		Instance = this;
@@ -99,14 +99,14 @@ public class Shop : MonoBehaviour {
 
 			ChangeMoney (-obj.GetComponent<ShopElement> ().cena);
 			// The element's GameObject name must parse as an integer index into the Inventory
-			// arrays. If it does not parse, TryParse sets count to 0.
-			int.TryParse (obj.name, out count);
-			Inventory.Instance.AddUp (count);
+			// arrays. If it does not parse, TryParse sets elementId to 0.
+			int.TryParse (obj.name, out elementId);
+			Inventory.Instance.AddUp (elementId);
 			// Child 4 of a shop element holds the owned-count text.
-			obj.transform.GetChild (4).gameObject.GetComponent<Text> ().text = Inventory.Instance.upElement [count].ToString();
+			obj.transform.GetChild (4).gameObject.GetComponent<Text> ().text = Inventory.Instance.upElement [elementId].ToString();
 
 			GBNHZshow.Instance.Show("upgrade");
-			LANRIDORFlurry.Instance.pSetEventKeyVal ("Buy Up ", count.ToString ());
+			LANRIDORFlurry.Instance.pSetEventKeyVal ("Buy Up ", elementId.ToString ());
 			}
 		}
 	public void BuyElementBody (GameObject obj) {
@@ -117,12 +117,12 @@ public class Shop : MonoBehaviour {
 
 
 			ChangeMoney (-obj.GetComponent<ShopElement> ().cena);
-			int.TryParse (obj.name, out count);
-			Inventory.Instance.AddBody (count);
-			obj.transform.GetChild (4).gameObject.GetComponent<Text> ().text = Inventory.Instance.bodyElement [count].ToString();
+			int.TryParse (obj.name, out elementId);
+			Inventory.Instance.AddBody (elementId);
+			obj.transform.GetChild (4).gameObject.GetComponent<Text> ().text = Inventory.Instance.bodyElement [elementId].ToString();
 
 			GBNHZshow.Instance.Show("upgrade");
-			LANRIDORFlurry.Instance.pSetEventKeyVal ("Buy Body ", count.ToString ());
+			LANRIDORFlurry.Instance.pSetEventKeyVal ("Buy Body ", elementId.ToString ());
 			}
 		}
 	/// <summary>
